@@ -50,4 +50,33 @@ public sealed class GameRun
     public bool Active(string name) => !Show(name).Contains(" inactive");
 
     public float Number(string name, string key) => float.Parse(Get(name, key), System.Globalization.CultureInfo.InvariantCulture);
+
+    /// <summary>The colour state of each zone of the ring, once it has been painted.</summary>
+    public int[] States()
+    {
+        Do("wait 0.3");
+        return Regex.Matches(Do("show"), @"^zones(\d+) .*ZoneCollider\.stateColliderOfZone=(\d+)", RegexOptions.Multiline)
+            .OrderBy(m => int.Parse(m.Groups[1].Value)).Select(m => int.Parse(m.Groups[2].Value)).ToArray();
+    }
+
+    /// <summary>A ball hits a zone of that colour state and leaves it; returns the zone's index.</summary>
+    public int HitZone(int state, string ball = "Ball")
+    {
+        int zone = Array.IndexOf(States(), state);
+        Assert.True(zone >= 0, "no zone in state " + state);
+        Do($"hit {ball} zones{zone}", $"part {ball} zones{zone}");
+        return zone;
+    }
+
+    public int Score => int.Parse(Get("scoreText", "text").Trim());
+
+    /// <summary>Hits the zones that pay most, never red or purple, until the score reaches target.</summary>
+    public void ScoreTo(int target)
+    {
+        for (int hits = 0; Score < target && hits < 2000; hits++)
+        {
+            var states = States();
+            HitZone(new[] { 8, 7, 6, 3, 4, 1 }.First(states.Contains));
+        }
+    }
 }
