@@ -160,6 +160,7 @@ public static partial class Scenes
 
         On("buttonTutorial", menu.StartTutorial);
         On("buttonSettings", menu.SaveAmountPickups);
+        On("buttonBackSettings", settings.SaveSettings);
         Named("changeDifficultyDropdown").GetComponent<Dropdown>().onValueChanged.AddListener(option => settings.Difficulty());
         On("buttonTutorialYes", menu.StartTutorialOfFirstLaunching);
         On("buttonTutorialNo", () => Named("questionAboutTutorial").SetActive(false));

@@ -46,7 +46,7 @@ public class Settings : MonoBehaviour
     }
 
 
-    void SaveSettings()
+    public void SaveSettings()
     {
         speed = sliderSpeedOfRing.value;
         PlayerPrefs.SetFloat("SpeedOfRing", speed);

@@ -54,6 +54,21 @@ public class MenuTests
     }
 
     [Fact]
+    public void RingSpeedIsSavedWhenTheSettingsAreClosed()
+    {
+        var game = new GameRun();
+        game.Do("click buttonSettings", "set sliderSpeedOfRing 8", "set sliderVolumeSound 0.6", "click buttonBackSettings");
+        Assert.False(game.Active("panelSettings"));
+
+        game.Start();
+        game.Do("click buttonSettings");
+        Assert.Equal(8, game.Number("sliderSpeedOfRing", "value"));
+        Assert.Equal(0.6f, game.Number("sliderVolumeSound", "value"));
+        game.Do("click buttonBackSettings", "click buttonStart", "mouse 1 0");
+        Assert.Equal(8, game.Number("Ring", "rotation"));
+    }
+
+    [Fact]
     public void ShopSellsBatteriesForPickupsAndRefusesWhenTooFew()
     {
         var game = new GameRun("tester", "PickupsTotal", 45);
