@@ -2394,7 +2394,7 @@ public class RandomStates : MonoBehaviour
     /// <summary>
     /// This waits, pays the reward, advances comboSerialNumber, loads the next pattern, and reopens
     /// the boxes. The branch is chosen from the counter value before it is incremented, so the step
-    /// from 7 to 8 still uses the three-box sequence.
+    /// from 7 to 8 runs the three-box sequence and then shows and releases the fourth box.
     /// </summary>
     private IEnumerator PreparingForANewCombo()
     {
@@ -2455,6 +2455,13 @@ public class RandomStates : MonoBehaviour
 
             yield return new WaitForSeconds(0.5f);
 
+            if (comboSerialNumber >= 8)
+            {
+                checkBoxImage4.SetActive(true);
+                yield return new WaitForSeconds(0.5f);
+                checkBoxFull4 = false;
+            }
+
             // Releasing the flags last means hits made during the reveal animation cannot fill
             // boxes that are not shown yet.
             checkBoxFull1 = false;
@@ -2504,7 +2511,7 @@ public class RandomStates : MonoBehaviour
             checkBoxFull1 = false;
             checkBoxFull2 = false;
             checkBoxFull3 = false;
-            checkBoxFull3 = false;
+            checkBoxFull4 = false;
             yield return null;
         }
 

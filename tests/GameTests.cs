@@ -164,6 +164,46 @@ public class GameTests
         Assert.Equal("+100", game.Get("comboScore", "text"));
     }
 
+    /// <summary>The colour state that a combo box asks for, by its tint.</summary>
+    static int Asked(GameRun game, int box) => new[] { "", "0.92,1,0,1", "1,0.22,0,1", "0,1,0.43,1", "0,0.49,1,1", "1,0,0.82,1", "0.54,0.54,0.54,1", White }
+        .ToList().IndexOf(game.Get("checkBoxImage" + box, "color"));
+
+    /// <summary>Hits a zone with whichever ball is in play.</summary>
+    static void HitWithTheBallInPlay(GameRun game, int state)
+        => game.HitZone(state, game.Get("Ball", "collider") == "True" ? "Ball" : "MiniBall1");
+
+    [Fact]
+    public void ComboGrowsFromTwoToFourBoxesAndGoesOnPastPatternEight()
+    {
+        var game = Round("Difficulty", 2);
+        game.Do("wait 5", "hit Ball zones0", "part Ball zones0");
+        for (int pattern = 1; pattern <= 9; pattern++)
+        {
+            int boxes = pattern == 1 ? 2 : pattern < 8 ? 3 : 4;
+            Assert.True(game.Active("checkBoxImage" + boxes));
+            Assert.Equal(boxes == 4, game.Active("checkBoxImage4"));
+            bool emptied = pattern != 9;
+            for (int hits = 0; !game.Active("checkBoxV" + boxes); hits++)
+            {
+                Assert.True(hits < 200, "pattern " + pattern + " never filled");
+                int box = Enumerable.Range(1, boxes).First(b => !game.Active("checkBoxV" + b));
+                int asked = Asked(game, box);
+                var states = game.States();
+                if (!emptied && box == 4)
+                {
+                    HitWithTheBallInPlay(game, new[] { Yellow, Blue, Black, 7 }.First(c => c != asked && states.Contains(c)));
+                    Assert.False(game.Active("checkBoxV1") || game.Active("checkBoxV2") || game.Active("checkBoxV3"));
+                    emptied = true;
+                }
+                else HitWithTheBallInPlay(game, states.Contains(asked) ? asked : new[] { Yellow, Green, Blue, Black, 7 }.First(states.Contains));
+            }
+            int score = game.Score;
+            game.Do("wait 2");
+            Assert.Equal(score + (pattern == 1 ? 100 : 200), game.Score);
+            game.Do("wait 6");
+        }
+    }
+
     [Fact]
     public void PickupsAppearPastTheThresholdAndAreCollected()
     {
