@@ -151,6 +151,7 @@ public static partial class Scenes
         Add<SpriteRenderer>("UiGlowBlinking").gameObject.AddComponent<UiGlowBlinking>();
         Add<ScreenWrapForHighScore2>("ScreenWrapForHighScore2").transform.position = new Vector3(0, 4, 0);
         FillAll();
+        Named("soundBackground").GetComponent<AudioSource>().Play();
         foreach (var name in new[] { "buttonTutorialYes", "buttonTutorialNo", "buttonTestTour", "buttonMarket", "buttonBuy1", "buttonBuy2", "buttonBuy3", "buttonBackMarket" })
             Ref(typeof(Button), name);
         Parent("panelSettings", "sliderSpeedOfRing", "sliderVolumeSound", "changeDifficultyDropdown", "textHightScoreAndPickupsAmount", "buttonBackSettings");
