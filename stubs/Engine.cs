@@ -25,7 +25,7 @@ namespace UnityEngine
             => Engine.Instantiate(original, position, rotation);
 
         /// <summary>Removes the object at the end of the frame.</summary>
-        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? ((Component)obj).gameObject);
+        public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
     }
 
     public class GameObject : Object
