@@ -145,7 +145,6 @@ namespace UnityEngine
         public static TextWriter Out = Console.Out;
         public static Action<int> BuildScene;
         public static int Frame { get; private set; }
-        public static int SceneIndex { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -193,7 +192,6 @@ namespace UnityEngine
             routines.Clear();
             contacts.Clear();
             doomed.Clear();
-            SceneIndex = n;
             building = true;
             BuildScene(n);
             building = false;

@@ -12,8 +12,6 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0, 0);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public static Vector2 operator *(Vector2 v, float k) => new Vector2(v.x * k, v.y * k);
-        public override string ToString() => Vector3.Format(x) + "," + Vector3.Format(y);
     }
 
     public struct Vector3

@@ -16,11 +16,7 @@ namespace PlayFab.ClientModels
         public bool? CreateAccount;
     }
 
-    public class LoginResult
-    {
-        public string PlayFabId;
-        public bool NewlyCreated;
-    }
+    public class LoginResult { }
 
     public class StatisticUpdate
     {
@@ -107,7 +103,6 @@ namespace PlayFab
                 return;
             }
             var accounts = Read();
-            bool created = false;
             if (!accounts.Any(a => a.id == request.CustomId))
             {
                 if (request.CreateAccount != true)
@@ -117,10 +112,9 @@ namespace PlayFab
                 }
                 accounts.Add((request.CustomId, new Dictionary<string, int>()));
                 Write(accounts);
-                created = true;
             }
             player = request.CustomId;
-            resultCallback(new LoginResult { PlayFabId = PlayFabId(accounts, player), NewlyCreated = created });
+            resultCallback(new LoginResult());
         }
 
         /// <summary>Keeps the latest value of each statistic for the logged-in player.</summary>

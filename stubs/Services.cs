@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float deltaTime => Engine.FrameTime;
     }
 
-    public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
@@ -84,7 +84,7 @@ namespace UnityEngine
         public static void Log(object message) => Engine.Out.WriteLine(message);
     }
 
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
