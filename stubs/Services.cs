@@ -68,6 +68,7 @@ namespace UnityEngine
 
         static void Set(string key, object value)
         {
+            if (values.TryGetValue(key, out var old) && old.Equals(value)) return;
             values[key] = value;
             Save();
         }
