@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -29,7 +28,7 @@ public static partial class Scenes
             zone.tag = "Zones";
             zone.GetComponent<SpriteRenderer>().color = colors["yellow"];
             zone.transform.parent = ring.transform;
-            zone.transform.position = new Vector3(4 * (float)Math.Cos(i * Math.PI / 6), 4 * (float)Math.Sin(i * Math.PI / 6), 0);
+            zone.transform.position = OnRing(i);
             zone.transform.rotation = Quaternion.AngleAxis(i * 30, Vector3.forward);
         }
         var ball = Obj("Ball", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Ball));

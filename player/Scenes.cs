@@ -65,6 +65,9 @@ public static partial class Scenes
 
     static GameObject Named(string name) => Engine.Find(name, false);
 
+    /// <summary>Where zone i of the twelve sits on the ring.</summary>
+    static Vector3 OnRing(int i) => new Vector3(4 * (float)Math.Cos(i * Math.PI / 6), 4 * (float)Math.Sin(i * Math.PI / 6), 0);
+
     static T Add<T>(string name) where T : Component => (Named(name) ?? Obj(name)).AddComponent<T>();
 
     static void Set(Component component, string field, object value)

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -40,7 +39,7 @@ public static partial class Scenes
         {
             var zone = Obj("zone" + i, typeof(SpriteRenderer), typeof(EdgeCollider2D));
             zone.transform.parent = ring.transform;
-            zone.transform.position = new Vector3(4 * (float)Math.Cos(i * Math.PI / 6), 4 * (float)Math.Sin(i * Math.PI / 6), 0);
+            zone.transform.position = OnRing(i);
         }
         Obj("ball", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D));
         foreach (var name in new[] { "miniBall1", "miniBall2" })
