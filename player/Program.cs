@@ -49,6 +49,7 @@ public static class Player
     {
         string command = words[0];
         string Arg(int i) => i < words.Length ? words[i] : "";
+        bool Number(int i, out float value) => float.TryParse(Arg(i), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
         GameObject target = Engine.Find(Arg(1), command != "hit" && command != "part" && command != "show");
         if (command == "show")
         {
@@ -58,7 +59,7 @@ public static class Player
         }
         if (command == "wait")
         {
-            if (!float.TryParse(Arg(1), NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "wait takes seconds";
+            if (!Number(1, out float seconds)) return "wait takes seconds";
             for (int frame = 0; frame < Math.Round(seconds * 60) && !Engine.QuitRequested; frame++) Engine.Step();
             return null;
         }
@@ -69,8 +70,7 @@ public static class Player
         }
         else if (command == "mouse")
         {
-            if (!float.TryParse(Arg(1), NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
-                || !float.TryParse(Arg(2), NumberStyles.Float, CultureInfo.InvariantCulture, out float dy)) return "mouse takes DX DY";
+            if (!Number(1, out float dx) || !Number(2, out float dy)) return "mouse takes DX DY";
             Input.Move(dx, dy);
         }
         else if (command == "click" || command == "hover" || command == "set")
@@ -87,7 +87,7 @@ public static class Player
             }
             else
             {
-                if (!float.TryParse(Arg(2), NumberStyles.Float, CultureInfo.InvariantCulture, out float value)) return "set takes NAME VALUE";
+                if (!Number(2, out float value)) return "set takes NAME VALUE";
                 if (target.GetComponent<Slider>() is Slider slider) slider.value = value;
                 else if (target.GetComponent<Dropdown>() is Dropdown dropdown) dropdown.value = (int)value;
                 else return Arg(1) + " has no slider or dropdown";
