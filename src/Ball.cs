@@ -360,9 +360,9 @@ public class Ball : MonoBehaviour
         if (pause)
         {
             pause = false;
-            _canMove = true;
+            _canMove = !animationOfBlackHole;
             cc2d.enabled = true;
-            sr.enabled = true;
+            sr.enabled = !animationOfBlackHole;
             managerUiScript.DeactiveUiForPause();
         }
         else

@@ -275,9 +275,9 @@ public class MiniBall : MonoBehaviour
         if (pause)
         {
             pause = false;
-            _canMove = true;
+            _canMove = !animationOfBlackHole;
             cc2d.enabled = true;
-            sr.enabled = true;
+            sr.enabled = !animationOfBlackHole;
             managerUiScript.DeactiveUiForPause();
         }
         else if (pause == false)

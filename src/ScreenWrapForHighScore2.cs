@@ -23,7 +23,7 @@ public class ScreenWrapForHighScore2 : MonoBehaviour
 
         // Depth from the camera to the object's plane: a camera at z -10 and an object at 0 give
         // 10. The edges are computed once, so later screen resizes are not picked up.
-        distanceZ = Mathf.Abs(cam.transform.position.z + transform.position.z);
+        distanceZ = Mathf.Abs(cam.transform.position.z - transform.position.z);
         leftConstraint = cam.ScreenToWorldPoint(new Vector3(0, 0, distanceZ)).x;
         rightConstraint = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, distanceZ)).x;
         bottomConstraint = cam.ScreenToWorldPoint(new Vector3(0, 0, distanceZ)).y;

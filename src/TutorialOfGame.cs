@@ -430,6 +430,7 @@ public class TutorialOfGame : MonoBehaviour
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
         _speedOfBall = 5f; _score = 0;
+        textScore.text = "" + _score;
         textSpeed.text = _speedOfBall.ToString("F1");
         // Recentring the ball matters: a previous demo may have left it touching a zone, which
         // would count a hit at once.
@@ -453,6 +454,7 @@ public class TutorialOfGame : MonoBehaviour
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
         _speedOfBall = 10f; _score = 0;
+        textScore.text = "" + _score;
         textSpeed.text = _speedOfBall.ToString("F1");
         ball.transform.position = Vector3.zero;
 
@@ -478,6 +480,7 @@ public class TutorialOfGame : MonoBehaviour
         textScore.text = "" + _score;
         textSpeed.text = _speedOfBall.ToString("F1");
         ball.transform.position = Vector3.zero;
+        hpBottom.SetActive(true);
 
         StartCoroutine(BallCollisionWithYellow());
         StartCoroutine(BallMovement());
@@ -556,8 +559,8 @@ public class TutorialOfGame : MonoBehaviour
         textSpeed.text = _speedOfBall.ToString("F1");
         ball.transform.position = Vector3.zero;
         // Clears a vanish left from an earlier visit so the ball is not hidden at the start.
-        // timerForBlackHole is not reset here and keeps its last value.
         animationOfBlackHole = false;
+        timerForBlackHole = 0;
         // Same mini ball cleanup as the orange step, for arriving here straight from the purple
         // step.
         col2dOfMiniBall1.enabled = false;
@@ -583,6 +586,7 @@ public class TutorialOfGame : MonoBehaviour
             numberInStart++;
         }
         _speedOfBall = 5f; _score = 0;
+        textScore.text = "" + _score;
         textSpeed.text = _speedOfBall.ToString("F1");
         ball.transform.position = Vector3.zero;
         // Coming Back from the black step can leave the main ball hidden mid-vanish, so it is
@@ -604,6 +608,7 @@ public class TutorialOfGame : MonoBehaviour
             numberInStart++;
         }
         _speedOfBall = 5f; _score = 0;
+        textScore.text = "" + _score;
         textSpeed.text = _speedOfBall.ToString("F1");
         ball.transform.position = Vector3.zero;
 
@@ -717,6 +722,8 @@ public class TutorialOfGame : MonoBehaviour
             {
                 _score = 0;
                 _speedOfBall = 5f;
+                textScore.text = "" + _score;
+                textSpeed.text = _speedOfBall.ToString("F1");
                 ball.transform.position = Vector3.zero;
             }
             // Contact is checked every 0.05 seconds rather than every frame. A touch lasting
@@ -751,6 +758,8 @@ public class TutorialOfGame : MonoBehaviour
             {
                 _score = 0;
                 _speedOfBall = 10f;
+                textScore.text = "" + _score;
+                textSpeed.text = _speedOfBall.ToString("F1");
                 ball.transform.position = Vector3.zero;
             }
             yield return new WaitForSeconds(0.05f);

@@ -158,8 +158,6 @@ public class ZoneCollider : MonoBehaviour //Скрипт зоны для "доп
         if (collision.gameObject.tag == "MiniBall1")//Если она была с первым миниШариком 
         {
             colorOfEffect = Instantiate(effectOnCollisionTest, transform.position, transform.rotation);//Создаётся эффект на коллизии
-            // Unlike the main ball branch, state 8 gets no effect name here, so the spawned effect
-            // keeps the prefab's default name.
             if (stateColliderOfZone == 1)//Если состояние жёлтое
             {
                 colorOfEffect.name = "YellowEffect";//Подходящий эффект жёлтого состояния
@@ -184,7 +182,7 @@ public class ZoneCollider : MonoBehaviour //Скрипт зоны для "доп
             {
                 colorOfEffect.name = "BlackEffect";
             }
-            else if (stateColliderOfZone == 7)//Если состояние цветовое
+            else if (stateColliderOfZone == 7 || stateColliderOfZone == 8)//Если состояние цветовое
             {
                 colorOfEffect.name = "ColoredEffect";
             }
@@ -241,7 +239,7 @@ public class ZoneCollider : MonoBehaviour //Скрипт зоны для "доп
             }
         }
         // Mirror of the MiniBall1 branch for the second mini ball, with the same differences from
-        // the main ball on states 2 and 8.
+        // the main ball on state 2.
         if (collision.gameObject.tag == "MiniBall2")//Если она была со вторым миниШариком 
         {
             colorOfEffect = Instantiate(effectOnCollisionTest, transform.position, transform.rotation);//Создаётся эффект на коллизии
@@ -269,7 +267,7 @@ public class ZoneCollider : MonoBehaviour //Скрипт зоны для "доп
             {
                 colorOfEffect.name = "BlackEffect";
             }
-            else if (stateColliderOfZone == 7)//Если состояние цветовое
+            else if (stateColliderOfZone == 7 || stateColliderOfZone == 8)//Если состояние цветовое
             {
                 colorOfEffect.name = "ColoredEffect";
             }
