@@ -139,17 +139,15 @@ public class TutorialOfGame : MonoBehaviour
         // The zone array in the inspector needs at least 12 entries. Indices 6 and 7 are also the
         // slots shown as bonus and jackpot zones.
         edgeCol2dZone = new EdgeCollider2D[12];
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             edgeCol2dZone[numberInStart] = zone[numberInStart].GetComponent<EdgeCollider2D>();
-            numberInStart++;
         }
 
         srZone = new SpriteRenderer[12];
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart] = zone[numberInStart].GetComponent<SpriteRenderer>();
-            numberInStart++;
         }
 
     }
@@ -421,10 +419,9 @@ public class TutorialOfGame : MonoBehaviour
 
     void ViewGreenColor()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = green;
-            numberInStart++;
         }
         // Clears the bonus and jackpot sprites left on zones 6 and 7 by the all-colours step.
         srZone[6].sprite = whiteBlock;
@@ -446,10 +443,9 @@ public class TutorialOfGame : MonoBehaviour
     /// </summary>
     void ViewBlueColor()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = blue;
-            numberInStart++;
         }
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
@@ -469,10 +465,9 @@ public class TutorialOfGame : MonoBehaviour
     /// </summary>
     void ViewYellowColor()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = yellow;
-            numberInStart++;
         }
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
@@ -493,10 +488,9 @@ public class TutorialOfGame : MonoBehaviour
     /// </summary>
     void ViewOrangeColor()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = orange;
-            numberInStart++;
         }
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
@@ -524,10 +518,9 @@ public class TutorialOfGame : MonoBehaviour
     /// </summary>
     void ViewPurpleColor()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = purple;
-            numberInStart++;
         }
         srZone[6].sprite = whiteBlock;
         srZone[7].sprite = whiteBlock;
@@ -548,11 +541,10 @@ public class TutorialOfGame : MonoBehaviour
     void ViewBlackColor()
     {
         // Also clears sprites, since zones 6 and 7 may still carry the bonus and jackpot images.
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = black;
             srZone[numberInStart].sprite = whiteBlock;
-            numberInStart++;
         }
         _speedOfBall = 5f; _score = 0;
         textScore.text = "" + _score;
@@ -579,11 +571,10 @@ public class TutorialOfGame : MonoBehaviour
 
     void ViewBonusScore()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = white;
             srZone[numberInStart].sprite = bonusScore;
-            numberInStart++;
         }
         _speedOfBall = 5f; _score = 0;
         textScore.text = "" + _score;
@@ -601,11 +592,10 @@ public class TutorialOfGame : MonoBehaviour
 
     void ViewJackpot()
     {
-        for (numberInStart = 0; numberInStart <= 11;)
+        for (numberInStart = 0; numberInStart <= 11; numberInStart++)
         {
             srZone[numberInStart].color = white;
             srZone[numberInStart].sprite = jackPot;
-            numberInStart++;
         }
         _speedOfBall = 5f; _score = 0;
         textScore.text = "" + _score;
@@ -674,7 +664,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -688,7 +678,6 @@ public class TutorialOfGame : MonoBehaviour
                     float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
                     ball.transform.rotation = Quaternion.AngleAxis(angle + Random.Range(45, 135), Vector3.forward);
                 }
-                numberInCoroutine++;
             }
             yield return null;
         }
@@ -702,7 +691,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -714,7 +703,6 @@ public class TutorialOfGame : MonoBehaviour
                     textScore.text = "" + _score;
                     textSpeed.text = _speedOfBall.ToString("F1");
                 }
-                numberInCoroutine++;
             }
             // The demo loops back to its start so it never runs away. Score and ball position
             // reset here too.
@@ -740,7 +728,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -752,7 +740,6 @@ public class TutorialOfGame : MonoBehaviour
                     textScore.text = "" + _score;
                     textSpeed.text = _speedOfBall.ToString("F1");
                 }
-                numberInCoroutine++;
             }
             if (_speedOfBall <= 5f)
             {
@@ -770,7 +757,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -794,7 +781,6 @@ public class TutorialOfGame : MonoBehaviour
                         hpTop.SetActive(true);
                     }
                 }
-                numberInCoroutine++;
             }
             yield return new WaitForSeconds(0.05f);
         }
@@ -804,7 +790,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -833,7 +819,6 @@ public class TutorialOfGame : MonoBehaviour
                         hpBottom.SetActive(true);
                     }
                 }
-                numberInCoroutine++;
             }
             yield return new WaitForSeconds(0.05f);
         }
@@ -845,7 +830,7 @@ public class TutorialOfGame : MonoBehaviour
         {
             // The loop runs 12 times per tick, so the velocity and spawn-point updates below also
             // run 12 times. Only the zone index changes between passes.
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (nowOneBall)
                 {
@@ -903,7 +888,6 @@ public class TutorialOfGame : MonoBehaviour
                         nowOneBall = true;
                     }
                 }
-                numberInCoroutine++;
             }
             yield return new WaitForSeconds(0.05f);
         }
@@ -913,7 +897,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -927,7 +911,6 @@ public class TutorialOfGame : MonoBehaviour
                     Instantiate(effectForStartPointOfBlackHole, edgeCol2dZone[numberInCoroutine].transform.position, Quaternion.identity);
                     Instantiate(effectForEndPointOfBlackHole, Vector2.zero, Quaternion.identity);
                 }
-                numberInCoroutine++;
             }
             // The timer advances only once per 0.5 second tick. At 0.3 per tick it passes 1 on the
             // fourth tick (1.2), so the ball stays hidden for about 2 seconds.
@@ -953,7 +936,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -966,7 +949,6 @@ public class TutorialOfGame : MonoBehaviour
                     textScore.text = "" + _score;
                     textSpeed.text = _speedOfBall.ToString("F1");
                 }
-                numberInCoroutine++;
             }
             yield return new WaitForSeconds(0.05f);
         }
@@ -976,7 +958,7 @@ public class TutorialOfGame : MonoBehaviour
     {
         while (true)
         {
-            for (numberInCoroutine = 0; numberInCoroutine <= 11;)
+            for (numberInCoroutine = 0; numberInCoroutine <= 11; numberInCoroutine++)
             {
                 if (col2dOfBall.IsTouching(edgeCol2dZone[numberInCoroutine]))
                 {
@@ -989,7 +971,6 @@ public class TutorialOfGame : MonoBehaviour
                     textScore.text = "" + _score;
                     textSpeed.text = _speedOfBall.ToString("F1");
                 }
-                numberInCoroutine++;
             }
             yield return new WaitForSeconds(0.05f);
         }
