@@ -151,10 +151,6 @@ public class Ball : MonoBehaviour
 
             int stateOfZone = scriptZoneCollider.stateColliderOfZone;
 
-            Vector3 dir = collision.transform.position - transform.position;
-
-            Vector3 spawnPoint = transform.position + dir/2;
-
             switch (stateOfZone)
             {
                 case 0:
@@ -173,7 +169,7 @@ public class Ball : MonoBehaviour
                     Instantiate(effectBlackHoleStartPoint, collision.transform.position, Quaternion.identity);
                     // The end-point effect is always placed at the world origin, matching where
                     // BlackHole moves the ball.
-                    Instantiate(effectBlackHoleEndPoint, spawnPoint = Vector2.zero, Quaternion.identity);
+                    Instantiate(effectBlackHoleEndPoint, Vector2.zero, Quaternion.identity);
                     break;
             }
 
