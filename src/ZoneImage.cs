@@ -100,7 +100,7 @@ public class ZoneImage : MonoBehaviour//Скрипт зоны для изобр�
         }
     }
     /// <summary>
-    /// Same 0.75 to 1 alpha pulse as the UI blinkers, but applied to currentColor; nothing shown
+    /// Same 0.75 to 1 alpha pulse as the UI blinkers, but applied to currentColor; nothing
     /// calls it.
     /// </summary>
     private void Flashing() //Мерцание
