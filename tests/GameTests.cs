@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>Scene 1, the game: jobs 8 to 16.</summary>
+/// <summary>Scene 1, the game.</summary>
 public class GameTests
 {
     const int Yellow = 1, Red = 2, Green = 3, Blue = 4, Purple = 5, Black = 6;

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Scene 0, the main menu: jobs 1 to 7.</summary>
+/// <summary>Scene 0, the main menu.</summary>
 public class MenuTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Scenes 2 and 3, the tutorials: jobs 17 and 18.</summary>
+/// <summary>Scenes 2 and 3, the tutorials.</summary>
 public class TutorialTests
 {
     static readonly (string button, string text)[] steps =
